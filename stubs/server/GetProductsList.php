@@ -1,0 +1,1 @@
+LazyNotes#True#True#Notes kept in one folder#http://localhost:8765/#False;LazyTools#True#False#Tools that come as add-ons##True;LazyPlain#False;

@@ -1,0 +1,1 @@
+Backup#Copies your files each night;Sync#Keeps two folders in step;
