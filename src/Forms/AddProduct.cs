@@ -52,13 +52,15 @@ namespace LazyLauncher.Forms
         }
         internal static Product Show()
         {
-            var p = new AddProduct();
-            p.ShowDialog();
-            if (p.valid)
+            using (var p = new AddProduct())
             {
-                return p.newproduct;
+                p.ShowDialog();
+                if (p.valid)
+                {
+                    return p.newproduct;
+                }
+                return null;
             }
-            return null;
         }
 
         private ServerProduct CurrentProduct

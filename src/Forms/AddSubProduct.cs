@@ -39,16 +39,18 @@ namespace LazyLauncher.Forms
         /// </summary>
         internal static string Show(ServerProduct product)
         {
-            var p = new AddSubProduct();
-            // The list holds the sub-product objects themselves, so SelectedValue can be cast back
-            // to ServerSubProduct.
-            foreach (ServerSubProduct sub in product.SubProducts) p.productsList.Items.Add(sub);
-            p.ShowDialog();
-            if (p.valid)
+            using (var p = new AddSubProduct())
             {
-                return p.CurrentProduct.Name;
+                // The list holds the sub-product objects themselves, so SelectedValue can be cast back
+                // to ServerSubProduct.
+                foreach (ServerSubProduct sub in product.SubProducts) p.productsList.Items.Add(sub);
+                p.ShowDialog();
+                if (p.valid)
+                {
+                    return p.CurrentProduct.Name;
+                }
+                return String.Empty;
             }
-            return String.Empty;
         }
         /// <summary>
         /// With nothing selected this yields a placeholder with an empty name, so callers never see
