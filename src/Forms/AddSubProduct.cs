@@ -20,14 +20,14 @@ namespace LazyLauncher.Forms
         {
             InitializeComponent();
         }
-        private void AddProduct_Load(object sender, EventArgs e)
+        private void AddSubProduct_Load(object sender, EventArgs e)
         {
         }
         private void btn_add_Click(object sender, EventArgs e)
         {
             // Add with no selection still closes the dialog but leaves valid false, so Show
             // returns empty.
-            if (CurrentProduct.Name.Length > 0)
+            if (CurrentSubProduct.Name.Length > 0)
             {
                 valid = true;
             }
@@ -47,7 +47,7 @@ namespace LazyLauncher.Forms
                 p.ShowDialog();
                 if (p.valid)
                 {
-                    return p.CurrentProduct.Name;
+                    return p.CurrentSubProduct.Name;
                 }
                 return String.Empty;
             }
@@ -56,7 +56,7 @@ namespace LazyLauncher.Forms
         /// With nothing selected this yields a placeholder with an empty name, so callers never see
         /// null and the empty name marks "no choice".
         /// </summary>
-        private ServerSubProduct CurrentProduct
+        private ServerSubProduct CurrentSubProduct
             {
                 get
                 {
@@ -70,7 +70,7 @@ namespace LazyLauncher.Forms
             }
         private void productsList_SelectedIndexChanged(object sender, EventArgs e)
         {
-            description.Text = CurrentProduct.Description;
+            description.Text = CurrentSubProduct.Description;
         }
         protected override void Dispose(bool disposing)
         {
@@ -124,7 +124,7 @@ namespace LazyLauncher.Forms
             Name = "AddSubProduct";
             StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             Text = "Add Sub-Product";
-            Load += new EventHandler(AddProduct_Load);
+            Load += new EventHandler(AddSubProduct_Load);
             ((ISupportInitialize)productsList).EndInit();
             ResumeLayout(false);
             PerformLayout();
