@@ -64,9 +64,7 @@ namespace LazyLauncher.Classes
             {
                 // Site is concatenated directly, so it must end with '/' for the icon path to
                 // resolve.
-                var url = Site + "favicon.ico";
-
-                Icon = Network.GetIcon(url);
+                Icon = Network.GetIcon(Site + "favicon.ico");
             }
 
             SubProducts = new List<ServerSubProduct>();
@@ -75,16 +73,13 @@ namespace LazyLauncher.Classes
                 // Network call runs inside the constructor, so building a product blocks while the
                 // list downloads.
                 var infosStrBase = Network.Get(Core.UpdatePath + Name + @"/GetSubProductsList.php");
-                var list = infosStrBase.Split(';');
-
-                foreach (var infosStrSub in list)
+                foreach (var infosStrSub in infosStrBase.Split(';'))
                 {
                     // Skips empty or one-character entries, such as the empty piece after a
                     // trailing ';'.
                     if (infosStrSub.Length > 1)
                     {
-                        var sub = new ServerSubProduct(infosStrSub);
-                        SubProducts.Add(sub);
+                        SubProducts.Add(new ServerSubProduct(infosStrSub));
                     }
                 }
             }
