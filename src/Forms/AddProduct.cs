@@ -67,10 +67,10 @@ namespace LazyLauncher.Forms
         {
             get
             {
-                ServerProduct cr = productsList.SelectedValue as ServerProduct;
-                if (cr != null)
+                ServerProduct current = productsList.SelectedValue as ServerProduct;
+                if (current != null)
                 {
-                    return cr;
+                    return current;
                 }
                 // Placeholder with an empty name stands for "nothing selected" and keeps the Add
                 // handler free of null checks.

@@ -10,8 +10,8 @@ namespace LazyLauncher.Forms
     /// </summary>
     public class CheckUpdate : Form
     {
-        internal static CheckUpdate Get { get { return cu; } set {cu = value; } }
-        private static CheckUpdate cu = new CheckUpdate();
+        internal static CheckUpdate Get { get { return instance; } set {instance = value; } }
+        private static CheckUpdate instance = new CheckUpdate();
 
         private IContainer components;
         private PictureBox pictureBox1;
